@@ -255,9 +255,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
             // it. The flag must be cleared again afterwards.
             panZoomWorkItem.IsLoadingNewView = true;
             // The controller scale is set before the slider value. If the slider raises
-            // ValueChanged, the controller already holds the same factor.
-            controller.ZoomScale = mainViewArgs.ZoomFactor;
-            sliderZoom.Value = mainViewArgs.ZoomFactor;
+            // ValueChanged, the controller already holds the same factor. Only an all-changed
+            // report carries the zoom factor; the others leave it at 1.0.
+            if (mainViewArgs.Option == SizeScrollOffsetChangedEventArgsOption.AllChanged)
+            {
+                controller.ZoomScale = mainViewArgs.ZoomFactor;
+                sliderZoom.Value = mainViewArgs.ZoomFactor;
+            }
             panZoomWorkItem.IsLoadingNewView = false;
         }
 
