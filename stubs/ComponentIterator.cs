@@ -63,7 +63,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentItera
         /// <returns>the container, else null</returns>
         public IComponentContainer GetContainer(UIElement element)
         {
-            DependencyObject parent = element == null ? null : LogicalTreeHelper.GetParent(element);
+            DependencyObject parent = LogicalTreeHelper.GetParent(element);
             while (parent != null && parent != rootCanvas)
             {
                 if (parent is IComponentContainer)

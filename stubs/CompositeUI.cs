@@ -96,10 +96,6 @@ namespace Microsoft.Practices.CompositeUI
             object item = Activator.CreateInstance(type);
             foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (!property.CanWrite)
-                {
-                    continue;
-                }
                 if (property.IsDefined(typeof(CreateNewAttribute), true))
                 {
                     property.SetValue(item, Build(property.PropertyType), null);
