@@ -3,6 +3,7 @@ using System.Windows.Media;
 using System.Configuration;
 using System.Windows;
 using System.Reflection;
+using System.Globalization;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
 {
@@ -247,21 +248,21 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                 // All values are read in one pass; if any setting is missing or malformed, the
                 // catch discards the whole set and loads defaults, so configured and default
                 // values are never mixed.
-                maxZoomScale = Double.Parse(section.Settings.Get("MaxZoomScale").Value.ValueXml.InnerText);
-                minZoomScale = Double.Parse(section.Settings.Get("MinZoomScale").Value.ValueXml.InnerText);
+                maxZoomScale = Double.Parse(section.Settings.Get("MaxZoomScale").Value.ValueXml.InnerText, CultureInfo.InvariantCulture);
+                minZoomScale = Double.Parse(section.Settings.Get("MinZoomScale").Value.ValueXml.InnerText, CultureInfo.InvariantCulture);
                 // The list is parsed from its text form; when it comes from configuration it is
                 // not frozen, unlike the default list.
                 zoomScaleList = DoubleCollection.Parse(section.Settings.Get("ZoomScaleList").Value.ValueXml.InnerText);
                 thumbViewPortBackgroundColor = (Color)ColorConverter.ConvertFromString(section.Settings.Get("ThumbViewPortBackgroundColor").Value.ValueXml.InnerText);
-                thumbViewPortBackgroundOpacity = Double.Parse(section.Settings.Get("ThumbViewPortBackgroundOpacity").Value.ValueXml.InnerText);
+                thumbViewPortBackgroundOpacity = Double.Parse(section.Settings.Get("ThumbViewPortBackgroundOpacity").Value.ValueXml.InnerText, CultureInfo.InvariantCulture);
                 thumbViewPortBorderColor = (Color)ColorConverter.ConvertFromString(section.Settings.Get("ThumbViewPortBorderColor").Value.ValueXml.InnerText);
                 thumbViewPortBorderAutoColor = Boolean.Parse(section.Settings.Get("ThumbViewPortBorderAutoColor").Value.ValueXml.InnerText);
-                thumbViewPortBorderOpacity = Double.Parse(section.Settings.Get("ThumbViewPortBorderOpacity").Value.ValueXml.InnerText);
-                thumbViewPortBorderThickness = Double.Parse(section.Settings.Get("ThumbViewPortBorderThickness").Value.ValueXml.InnerText);
+                thumbViewPortBorderOpacity = Double.Parse(section.Settings.Get("ThumbViewPortBorderOpacity").Value.ValueXml.InnerText, CultureInfo.InvariantCulture);
+                thumbViewPortBorderThickness = Double.Parse(section.Settings.Get("ThumbViewPortBorderThickness").Value.ValueXml.InnerText, CultureInfo.InvariantCulture);
                 displayAreaColor = (Color)ColorConverter.ConvertFromString(section.Settings.Get("DisplayAreaColor").Value.ValueXml.InnerText);
                 zoomAreaColor = (Color)ColorConverter.ConvertFromString(section.Settings.Get("ZoomAreaColor").Value.ValueXml.InnerText);
                 panZoomWindowSize = Size.Parse(section.Settings.Get("PanZoomWindowSize").Value.ValueXml.InnerText);
-                thumbViewOffset = Double.Parse(section.Settings.Get("ThumbViewOffset").Value.ValueXml.InnerText);
+                thumbViewOffset = Double.Parse(section.Settings.Get("ThumbViewOffset").Value.ValueXml.InnerText, CultureInfo.InvariantCulture);
 
             }
             catch (Exception ex)

@@ -104,7 +104,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                     #region Get root canvas in design mode.
                     // In design mode the content may wrap the root canvas. The first child panel
                     // that is the root is used instead.
-                    if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(canvas) && !DesignerHelper.IsRoot(canvas))
+                    if (canvas != null && System.ComponentModel.DesignerProperties.GetIsInDesignMode(canvas) && !DesignerHelper.IsRoot(canvas))
                     {
                         foreach (UIElement uiElement in canvas.Children)
                         {
@@ -562,8 +562,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
 
         /// <summary>
         /// Sets the hosts to show and subscribes to tab changes. correctCapturedList gets one false
-        /// entry per host. hostContainerBounds is filled later, in UpdateLegacyView. controlImages
-        /// is not reset here.
+        /// entry per host. controlImages is reset, so UpdateLegacyView captures the new hosts and
+        /// fills hostContainerBounds for them.
         /// </summary>
         internal void SetComponents(List<IWindowsFormsHost> list, IRootCanvasIterator rootCanvasIterator)
         {
@@ -580,10 +580,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                correctCapturedList.Clear();
             }
             this.Iterator = rootCanvasIterator;
+            controlImages = null;
 
-            // This replaces the list that was just cleared. The caller's list is used directly
-            // from here on.
-            WinFormHosts = list;
+            // This replaces the list that was just cleared with a copy of the caller's list, so a
+            // later call never clears the caller's list.
+            WinFormHosts = new List<IWindowsFormsHost>(list);
 
             for (int i = 0; i < list.Count; i++)
             {
@@ -606,8 +607,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         {
             // The recalculation is queued at Background priority, so the layout of the newly
             // selected page can settle before the container bounds are measured. Nothing is done
-            // before load or after unload.
-            if(isLoaded)
+            // before load, after unload or without a root canvas.
+            if(isLoaded && canvas != null)
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new ThreadStart(() =>
                 {
                     // Recapture host window container bound after selection changed
@@ -729,9 +730,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         /// </summary>
         private void RemoveMaximizeBehaviour()
         {
-            // This runs only on the first load. Loaded can fire again, and that would otherwise
-            // add the hook a second time.
-            if (isLoaded)
+            // This runs only on the first load, or until the hook is added. Loaded can fire again
+            // after Unloaded, and that would otherwise add the hook a second time.
+            if (isLoaded || parentWindowHandle != IntPtr.Zero)
                 return;
 
             parentWindow = GetAncestorWindow();
