@@ -49,7 +49,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         /// </summary>
         private Point thumbViewPortOrigin;
         /// <summary>
-        /// size of thub view
+        /// size of thumb view
         /// </summary>
         private Size thumbViewSize;
 
@@ -265,7 +265,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
             // movement limits.
             thumbViewPortMargins.Left = mainViewScrollOffset.X * thumbToMainViewSizeRatio + thumbViewPortOrigin.X;
             thumbViewPortMargins.Top = mainViewScrollOffset.Y * thumbToMainViewSizeRatio + thumbViewPortOrigin.Y;
-            thumbViewPortMargin = CoerceThumbVeiwPortMargin(thumbViewPortMargins);
+            thumbViewPortMargin = CoerceThumbViewPortMargin(thumbViewPortMargins);
         }
         /// <summary>
         /// raise zoom changed event
@@ -394,7 +394,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         /// </summary>
         /// <param name="margin">Original position</param>
         /// <returns>Adjusted margin</returns>
-        public Thickness CoerceThumbVeiwPortMargin(Thickness margin)
+        public Thickness CoerceThumbViewPortMargin(Thickness margin)
         {
             // The minimum is applied first, so if the maximum is below the minimum the maximum
             // wins.

@@ -13,7 +13,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
     public class PanZoomInitialInfo
     {
         /// <summary>
-        /// Represets the Window Forms
+        /// Represents the Windows Forms hosts
         /// </summary>
         public List<IWindowsFormsHost> WinFormHosts
         { get; set; }

@@ -330,7 +330,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                 // The raw drag offset is passed through the controller's coercion before use. The
                 // controller is then notified with the coerced margin, so the main view pans to
                 // where the viewport box really sits, not to where the mouse went.
-                thumbViewPort.Margin = controller.CoerceThumbVeiwPortMargin(thumbViewPortMargin);
+                thumbViewPort.Margin = controller.CoerceThumbViewPortMargin(thumbViewPortMargin);
                 // The anchor moves to the current point, so each MouseMove applies only the delta
                 // since the last event. Without this, every move would add the whole drag distance
                 // again.
@@ -372,10 +372,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
 
             canvasSize = new Size(canvas.ActualWidth, canvas.ActualHeight);
             // The scale maps canvas coordinates onto the thumbnail. Example: a 2000-wide canvas
-            // shown in a 200-wide legacyView gives legacyscaleX = 0.1. A canvas with an
+            // shown in a 200-wide legacyView gives legacyScaleX = 0.1. A canvas with an
             // ActualWidth of 0 would divide by zero, because only Width is checked above.
-            double legacyscaleY = legacyView.Height / canvasSize.Height;
-            double legacyscaleX = legacyView.Width / canvasSize.Width;
+            double legacyScaleY = legacyView.Height / canvasSize.Height;
+            double legacyScaleX = legacyView.Width / canvasSize.Width;
 
             int index = 0;
             // A transparent rectangle the size of the thumbnail fixes the drawing's extent. This
@@ -386,30 +386,30 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
             {
                 FrameworkElement item = host as FrameworkElement;
                 IComponentContainer container = Iterator.GetContainer(item);
-                bool isLegacyVisiable = IsLegacyVisible(host as FrameworkElement);
+                bool isLegacyVisible = IsLegacyVisible(host as FrameworkElement);
 
                 // A host inside a container that is not visible, such as an unselected tab page,
                 // is skipped. Index is still advanced so that it stays aligned with controlImages,
                 // hostContainerBounds and correctCapturedList.
-                if (container != null && !isLegacyVisiable)
+                if (container != null && !isLegacyVisible)
                 {
                     index++;
                     continue;
                 }
 
                 // Recapture control image if needed.
-                RecaptureLegacyImage(host, index,isLegacyVisiable);
+                RecaptureLegacyImage(host, index,isLegacyVisible);
                 Image legacyImage = controlImages[index];
                 Point originScale = item.TranslatePoint(new Point(), canvas);
-                Rect orginalRect = new Rect(originScale, new Size(item.ActualWidth, item.ActualHeight));
+                Rect originalRect = new Rect(originScale, new Size(item.ActualWidth, item.ActualHeight));
                 Rect clipContainerBound = new Rect(originScale, new Size(item.ActualWidth, item.ActualHeight));
                 Rect containerRect = ZoomRect(hostContainerBounds[index], 1, 1);
 
-                originScale.X = originScale.X * legacyscaleX;
-                originScale.Y = originScale.Y * legacyscaleY;
-                Size windowsFormsHostSize = new Size(item.ActualWidth * legacyscaleX, item.ActualHeight * legacyscaleY);
+                originScale.X = originScale.X * legacyScaleX;
+                originScale.Y = originScale.Y * legacyScaleY;
+                Size windowsFormsHostSize = new Size(item.ActualWidth * legacyScaleX, item.ActualHeight * legacyScaleY);
                 Rect scaleRect = new Rect(originScale, windowsFormsHostSize);
-                Rect zoomRect = ZoomRect(hostContainerBounds[index], legacyscaleX, legacyscaleY);
+                Rect zoomRect = ZoomRect(hostContainerBounds[index], legacyScaleX, legacyScaleY);
                 // The host's scaled rectangle is cut to its container's scaled bounds. When they
                 // do not overlap, an empty rectangle is drawn, so nothing shows for that host.
                 if (scaleRect.IntersectsWith(zoomRect))
@@ -432,8 +432,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                         // taken off the left and top edges. Example: a host at (100,50) sized
                         // 80x40, with a container that cuts it to start at (120,50), gives a clip
                         // of (21,1,59,39).
-                        double x = clipContainerBound.X - orginalRect.X + halfPixelX;
-                        double y = clipContainerBound.Y - orginalRect.Y + halfPixelY;
+                        double x = clipContainerBound.X - originalRect.X + halfPixelX;
+                        double y = clipContainerBound.Y - originalRect.Y + halfPixelY;
                         double width = clipContainerBound.Width - halfPixelX;
                         double height = clipContainerBound.Height - halfPixelY;
                         // A width or height of zero or less would leave nothing visible. Each is
@@ -536,8 +536,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                     IComponentContainer container = Iterator.GetContainer(item as UIElement);
                     System.Windows.Forms.Integration.WindowsFormsHost host = item.Host;
                     System.Windows.Forms.Control child = host.Child;
-                    bool IsLegaycyVisiable = IsLegacyVisible(item as FrameworkElement);
-                    if (IsLegaycyVisiable)
+                    bool isLegacyVisible = IsLegacyVisible(item as FrameworkElement);
+                    if (isLegacyVisible)
                     {
                         correctCapturedList[index] = true;
                         DrawingImage drawingImage = new DrawingImage(VisualTreeHelper.GetDrawing(host));
@@ -599,7 +599,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         }
 
         /// <summary>
-        /// Callback method after change is tab selction.
+        /// Callback method after change is tab selection.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The argument of e.</param>
@@ -626,8 +626,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
             {
                 foreach (IWindowsFormsHost iWindowsFormsHost in WinFormHosts)
                 {
-                    List<FrameworkElement> clipToBoundsParnets = new List<FrameworkElement>(GetClipToBoundsParents((FrameworkElement)iWindowsFormsHost));
-                    Rect clipRect = GetContainerBound(clipToBoundsParnets);
+                    List<FrameworkElement> clipToBoundsParents = new List<FrameworkElement>(GetClipToBoundsParents((FrameworkElement)iWindowsFormsHost));
+                    Rect clipRect = GetContainerBound(clipToBoundsParents);
                     containerBounds.Add(clipRect);
                 }
             }
@@ -661,11 +661,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
 
         private IEnumerable<FrameworkElement> GetClipToBoundsParents(FrameworkElement component)
         {
-            List<FrameworkElement> clipToBoundsParnets = new List<FrameworkElement>();
+            List<FrameworkElement> clipToBoundsParents = new List<FrameworkElement>();
             if (component != null)
             {
                 var parent = component.Parent as FrameworkElement;
-                #region Caption clipToBoundsParnets
+                #region Capture clipToBoundsParents
                 // The walk stops at the root canvas. It collects ancestors that clip to their
                 // bounds and also multi-page containers, which are treated as clipping whether or
                 // not the flag is set.
@@ -673,17 +673,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                 {
                     if (parent.ClipToBounds)
                     {
-                        clipToBoundsParnets.Add(parent);
+                        clipToBoundsParents.Add(parent);
                     }
                     else if (parent is IMultiPageContainer)
                     {
-                        clipToBoundsParnets.Add(parent);
+                        clipToBoundsParents.Add(parent);
                     }
                     parent = parent.Parent as FrameworkElement;
                 }
                 #endregion
             }
-            return clipToBoundsParnets;
+            return clipToBoundsParents;
         }
 
         private Point TranslatePointToRootCanvas(Point point, UIElement component)
@@ -726,7 +726,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         #endregion
         #region Control maximize
         /// <summary>
-        /// Remove maximized behavoir
+        /// Remove maximized behaviour
         /// </summary>
         private void RemoveMaximizeBehaviour()
         {
@@ -754,11 +754,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                     uint newWindowStyleValue = windowStyleValue;
                     if ((windowStyleValue & WS_MINIMIZEBOX) == WS_MINIMIZEBOX)
                     {
-                        newWindowStyleValue = newWindowStyleValue ^ WS_MINIMIZEBOX; // Not incluce minimize.                                                                            
+                        newWindowStyleValue = newWindowStyleValue ^ WS_MINIMIZEBOX; // Not include minimize.                                                                            
                     }
                     if ((windowStyleValue & WS_MAXIMIZEBOX) == WS_MAXIMIZEBOX)
                     {
-                        newWindowStyleValue = newWindowStyleValue ^ WS_MAXIMIZEBOX; // Not incluce maximize.
+                        newWindowStyleValue = newWindowStyleValue ^ WS_MAXIMIZEBOX; // Not include maximize.
                     }
                     // The two bits are cleared with XOR only after checking that each is set, so a
                     // clear bit is never turned on. SetWindowLong is called only when at least one
@@ -789,9 +789,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         /// <param name="msg"> The message.</param>
         /// <param name="wParam"> Additional information about the message. The exact meaning depends on the msg parameter.</param>
         /// <param name="lParam">Additional information about the message. The exact meaning depends on the msg parameter.</param>
-        /// <param name="handeled"> A value that indicates whether the message was handled. Set the value to true if the message handled;otherwise, false.</param>
+        /// <param name="handled"> A value that indicates whether the message was handled. Set the value to true if the message handled;otherwise, false.</param>
         /// <returns></returns>
-        private IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handeled)
+        private IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             Rect screenRect = new Rect();
             // After the user finishes a move or resize, the window is pushed down if its top edge
