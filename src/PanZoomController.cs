@@ -378,13 +378,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                 }
                 else
                 {
-                    // Example: display 300x300, margin 20, content 2000x1000 give m = 260/2000 =
-                    // 0.13 and n = 260/1000 = 0.26. Since m < n the thumb is flat, width-limited,
-                    // and the ratio is 0.13.
-                    double m = (displayAreaSize.Width - ThumbViewMargin.Left * 2) / maxWidth;
-                    double n = (displayAreaSize.Height - ThumbViewMargin.Top * 2) / maxHeight;
-                    thumbViewIsFlat = m < n;
-                    thumbToMainViewSizeRatio = Math.Min(m, n);
+                    // Example: display 300x300, margin 20, content 2000x1000 give widthRatio =
+                    // 260/2000 = 0.13 and heightRatio = 260/1000 = 0.26. Since widthRatio is the
+                    // smaller, the thumb is flat, width-limited, and the ratio is 0.13.
+                    double widthRatio = (displayAreaSize.Width - ThumbViewMargin.Left * 2) / maxWidth;
+                    double heightRatio = (displayAreaSize.Height - ThumbViewMargin.Top * 2) / maxHeight;
+                    thumbViewIsFlat = widthRatio < heightRatio;
+                    thumbToMainViewSizeRatio = Math.Min(widthRatio, heightRatio);
                 }
             }
             return thumbViewIsFlat;

@@ -246,7 +246,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
             UpdateSizeAndMargin();
         }
 
-        private void mainView_MainViewSizeLocationChanged(object Sender, SizeScrollOffsetChangedEventArgs mainViewArgs)
+        private void mainView_MainViewSizeLocationChanged(object sender, SizeScrollOffsetChangedEventArgs mainViewArgs)
         {
             controller.HandleMainViewSizeLocationChanged(mainViewArgs);
             UpdateSizeAndMargin();
@@ -477,11 +477,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
         /// first time it is seen as visible. After that the flag stays true until SetComponents
         /// resets it.
         /// </summary>
-        private void RecaptureLegacyImage(IWindowsFormsHost Item,int index,bool visible)
+        private void RecaptureLegacyImage(IWindowsFormsHost item,int index,bool visible)
         {
             if (!correctCapturedList[index] && visible)
             {
-                System.Windows.Forms.Integration.WindowsFormsHost host = Item.Host;
+                System.Windows.Forms.Integration.WindowsFormsHost host = item.Host;
                 DrawingImage drawingImage = new DrawingImage(VisualTreeHelper.GetDrawing(host));
                 controlImages[index].Source = drawingImage;
                 correctCapturedList[index] = true;
