@@ -223,12 +223,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
 
         private void displayArea_PreviewMouseWheel(object sender, MouseWheelEventArgs args)
         {
-            bool zoomIn = false;
-            if (args.Delta > 0)
-                zoomIn = true;
-            else
-                zoomIn = false;
-            ZoomInOut(zoomIn);
+            ZoomInOut(args.Delta > 0);
         }
 
         private void sliderZoom_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> args)
@@ -533,9 +528,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                 foreach (IWindowsFormsHost item in winFormHosts)
                 {
                     Image img = new Image();
-                    IComponentContainer container = Iterator.GetContainer(item as UIElement);
                     System.Windows.Forms.Integration.WindowsFormsHost host = item.Host;
-                    System.Windows.Forms.Control child = host.Child;
                     bool isLegacyVisible = IsLegacyVisible(item as FrameworkElement);
                     if (isLegacyVisible)
                     {
@@ -612,7 +605,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.PanZoom
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new ThreadStart(() =>
                 {
                     // Recapture host window container bound after selection changed
-                    hostContainerBounds = new List<Rect>();
                     hostContainerBounds = HostContainerBounds();
                     UpdateLegacyView();
                 }));
